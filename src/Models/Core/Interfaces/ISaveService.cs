@@ -1,5 +1,5 @@
 using System.Threading.Tasks;
-using WindowsWidgets.Standard.Repository.Main.Models.BLL.WindowsWidgets.Entities;
+using WindowsWidgets.Standard.Core.Models.Repository.Components;
 
 namespace WindowsWidgets.Standard.Core.Models.Core.Interfaces
 {

@@ -1,5 +1,6 @@
 using Unity;
 using WindowsWidgets.Standard.Core.Models.Extension.Interfaces;
+using WindowsWidgets.Standard.Repository.Main.Models.BLL.WIndowsWidgets.Entities.Core;
 
 namespace WindowsWidgets.Standard.Core.Models.Repository.Components
 {
@@ -7,7 +8,7 @@ namespace WindowsWidgets.Standard.Core.Models.Repository.Components
     /// A saved extension, linking a widget catalog entry and a skin catalog entry with their stored
     /// data.
     /// </summary>
-    public class ExtensionInstance
+    public class ExtensionInstance : EntityBase
     {
         public ExtensionInstance(IUnityContainer unityContainer)
         {
@@ -20,7 +21,6 @@ namespace WindowsWidgets.Standard.Core.Models.Repository.Components
         /// Resolved from the container on each access.
         /// </summary>
         private IExtensionController ExtensionController => UnityContainer.Resolve<IExtensionController>();
-        public string Id { get; set; }
 
         public string WidgetCatalogId { get; set; }
 

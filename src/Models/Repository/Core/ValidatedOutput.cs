@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using WindowsWidgets.Standard.Common.Models.Extension.Interfaces;
-using WindowsWidgets.Standard.Repository.Main.Models.BLL.WindowsWidgets.Entities;
+using WindowsWidgets.Standard.Core.Models.Repository.Components;
 
 namespace WindowsWidgets.Standard.Core.Models.Repository.Core
 {

@@ -1,6 +1,6 @@
 using System;
 using WindowsWidgets.Standard.Common.Models.Extension.Interfaces;
-using WindowsWidgets.Standard.Repository.Main.Models.BLL.WindowsWidgets.Entities;
+using WindowsWidgets.Standard.Core.Models.Repository.Components;
 
 namespace WindowsWidgets.Standard.Core.Models.Repository.Core
 {

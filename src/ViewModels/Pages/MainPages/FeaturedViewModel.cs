@@ -3,10 +3,8 @@ using System.Linq;
 using System.Collections.ObjectModel;
 using Unity;
 using GalaSoft.MvvmLight.Command;
-using WindowsWidgets.Standard.Common.Helpers;
 using WindowsWidgets.Standard.Common.Models.Services.Interfaces;
 using WindowsWidgets.Standard.Repository.Azure.Models;
-using WindowsWidgets.Standard.Common.Models.Repository.Interfaces;
 using WindowsWidgets.Standard.Core.ViewModels.Pages.Core;
 
 namespace WindowsWidgets.Standard.Core.ViewModels.Pages.MainPages
@@ -39,6 +37,7 @@ namespace WindowsWidgets.Standard.Core.ViewModels.Pages.MainPages
             // Runs once here; Dispose removes this method from the timer event, so the same method
             // is also used as the timer's reload handler.
             LoadStoreFeatured();
+            MainTimerService.OnTimerIntervalTrigger += LoadStoreFeatured;
         }
 
         /// <summary>
