@@ -204,7 +204,7 @@ namespace WindowsWidgets.Standard.Core.ViewModels.Pages.MainPages
             {
                 // The key is suffixed with the package version, so each release is asked about
                 // separately.
-                var client = new RestClient("https://settings-api.example/WidgetLauncher/Custom/v1/Settings/GetValue/UpdateNotificationFor_v" + EnvironmentConstants.PackageVersion);               
+                var client = new RestClient(EnvironmentConstants.SettingsApiUrl + "/WidgetLauncher/Custom/v1/Settings/GetValue/UpdateNotificationFor_v" + EnvironmentConstants.PackageVersion);               
                 var request = new RestRequest(Method.GET);
 
                 request.AddHeader("Ocp-Apim-Subscription-Key", "YOUR_SUBSCRIPTION_KEY");               
@@ -225,7 +225,7 @@ namespace WindowsWidgets.Standard.Core.ViewModels.Pages.MainPages
                     }
                 }
 
-                var client2 = new RestClient("https://settings-api.example/WidgetLauncher/Custom/v1/Settings/GetValue/MandatoryUpdateFor_v" + EnvironmentConstants.PackageVersion);
+                var client2 = new RestClient(EnvironmentConstants.SettingsApiUrl + "/WidgetLauncher/Custom/v1/Settings/GetValue/MandatoryUpdateFor_v" + EnvironmentConstants.PackageVersion);
                 var request2 = new RestRequest(Method.GET);
                 request2.AddHeader("Ocp-Apim-Subscription-Key", "YOUR_SUBSCRIPTION_KEY");
                 IRestResponse response2 = await client2.ExecuteAsync(request2);

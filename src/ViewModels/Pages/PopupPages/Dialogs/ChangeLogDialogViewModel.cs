@@ -122,7 +122,7 @@ namespace WindowsWidgets.Standard.Core.ViewModels.Pages.PopupPages.Dialogs
                     // Only reached while the stored setting reads exactly "false" and
                     // HasLicensedProductIDs reports a licence for FeaturePack1 or ProVersion; any
                     // other stored value, such as "true", skips the request.
-                    RestClient client = new RestClient("https://widgets-api.example/WidgetLauncher/Custom/v1/Settings/GetValue/ProPromoUrl");
+                    RestClient client = new RestClient(EnvironmentConstants.ApiUrl + "/WidgetLauncher/Custom/v1/Settings/GetValue/ProPromoUrl");
 
                     RestRequest request = new RestRequest(Method.GET);
                     // Timeout is in milliseconds, so 40000 waits up to 40 seconds.
@@ -151,7 +151,7 @@ namespace WindowsWidgets.Standard.Core.ViewModels.Pages.PopupPages.Dialogs
                 {
                     // Only asked when the pro promo is not shown, so at most one promo is offered
                     // at a time.
-                    RestClient client = new RestClient("https://widgets-api.example/WidgetLauncher/Custom/v1/Settings/GetValue/StocksPromoUrl");
+                    RestClient client = new RestClient(EnvironmentConstants.ApiUrl + "/WidgetLauncher/Custom/v1/Settings/GetValue/StocksPromoUrl");
 
                     RestRequest request = new RestRequest(Method.GET);
                     request.Timeout = 40000;

@@ -30,6 +30,7 @@ namespace WindowsWidgets.Standard.Core.ViewModels.Pages.PopupPages.Dialogs
 
         private IErrorLogService ErrorLogService => UnityContainer.Resolve<IErrorLogService>();
         private IApplicationService ApplicationService => UnityContainer.Resolve<IApplicationService>();
+        private IEnvironmentConstants EnvironmentConstants => UnityContainer.Resolve<IEnvironmentConstants>();
 
         #endregion
 
@@ -69,7 +70,7 @@ namespace WindowsWidgets.Standard.Core.ViewModels.Pages.PopupPages.Dialogs
         {
             try
             {
-                RestClient client = new RestClient("https://widgets-api.example/WidgetLauncher/Custom/v1/Settings/GetValue/DeveloperInfoPageUrl");
+                RestClient client = new RestClient(EnvironmentConstants.ApiUrl + "/WidgetLauncher/Custom/v1/Settings/GetValue/DeveloperInfoPageUrl");
 
                 // No timeout is set here, unlike the change log requests, so the RestSharp default
                 // applies.
