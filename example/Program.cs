@@ -1,10 +1,23 @@
 using System;
 using System.Linq;
+using System.Threading;
 using WindowsWidgets.Standard.Core;
+using WindowsWidgets.Standard.Core.ViewModels.Pages.MainPages;
 
-// Does the host's part: starts the app and prints what the main window would show.
+// Does the host's part: starts the app, waits for what it loads in the background and prints what
+// the main window would show.
 var app = new WidgetApp();
 app.Start();
 
 var main = app.MainViewModel;
+var featured = (FeaturedViewModel)main.NavigationBrowserItems.First(item => item.Tag == "Featured").ViewModel;
+for (var i = 0; i < 100 && featured.StoreFeaturedItems == null; i++)
+{
+    Thread.Sleep(100);
+}
+Thread.Sleep(500);
+
 Console.WriteLine("Pages: " + string.Join(", ", main.NavigationBrowserItems.Select(item => item.Tag)));
+Console.WriteLine("Featured: " + string.Join(", ", featured.StoreFeaturedItems?.Select(item => item.Name) ?? new string[0]));
+Console.WriteLine($"Heroes: {featured.HeroArtLarge?.Name}, {featured.HeroArtSmallA?.Name}, {featured.HeroArtSmallB?.Name}");
+Console.WriteLine($"Important update: {main.ImportantUpdate}, mandatory update: {main.MandatoryUpdate}");

@@ -1,7 +1,15 @@
 #!/usr/bin/env bash
-# Starts the example on a fresh data folder, with the web API settings pointed at this machine.
+# Starts the local web API on a free loopback port with stubs/WidgetsApi/data, runs the example on
+# a fresh data folder with the settings pointing at it, and stops the server.
 set -euo pipefail
 cd "$(dirname "$0")/.."
 export WIDGETS_DATA_PATH=$(mktemp -d)
-export WIDGETS_API_URL=http://127.0.0.1:9 WIDGETS_SETTINGS_API_URL=http://127.0.0.1:9 WIDGETS_AZURE_URL=http://127.0.0.1:9
-dotnet run --project example
+dotnet build stubs/WidgetsApi -v q -nologo > /dev/null
+dotnet build example -v q -nologo > /dev/null
+port=$(python3 -c 'import socket; s = socket.socket(); s.bind(("127.0.0.1", 0)); print(s.getsockname()[1])')
+dotnet stubs/WidgetsApi/bin/Debug/net10.0/WidgetsApi.dll "$port" stubs/WidgetsApi/data &
+server=$!
+trap 'kill $server' EXIT
+until curl -s "http://127.0.0.1:$port/" > /dev/null; do sleep 0.2; done
+export WIDGETS_API_URL=http://127.0.0.1:$port WIDGETS_SETTINGS_API_URL=http://127.0.0.1:$port WIDGETS_AZURE_URL=http://127.0.0.1:$port
+dotnet run --project example --no-build

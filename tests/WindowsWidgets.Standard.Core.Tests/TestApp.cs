@@ -1,7 +1,11 @@
 using System;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text.Json;
 using System.Threading.Tasks;
 using Unity;
+using WidgetsApi;
 using WindowsWidgets.Standard.Core.Models.Services;
 using WindowsWidgets.Standard.Core.ViewModels.Controls.Entities.Dialog;
 using WindowsWidgets.Standard.Core.ViewModels.Pages.MainPages;
@@ -15,14 +19,39 @@ namespace WindowsWidgets.Standard.Core.Tests
     /// </summary>
     static class TestApp
     {
+        static readonly string ApiData = NewFolder();
+
+        /// <summary>
+        /// The local replacement of the web APIs, on a free loopback port.
+        /// </summary>
+        static readonly Lazy<string> ApiUrl = new Lazy<string>(() =>
+        {
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            var port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            new WidgetsApiServer(port, ApiData);
+            return "http://127.0.0.1:" + port;
+        });
+
+        /// <summary>
+        /// Sets what the web APIs answer: the settings values and the featured rows.
+        /// </summary>
+        public static void Serve(object settings, object featured = null)
+        {
+            Directory.CreateDirectory(Path.Combine(ApiData, "tables"));
+            File.WriteAllText(Path.Combine(ApiData, "settings.json"), JsonSerializer.Serialize(settings));
+            File.WriteAllText(Path.Combine(ApiData, "tables", "WidgetStoreFeatured.json"), JsonSerializer.Serialize(featured ?? new object[0]));
+        }
+
         public static string NewFolder() => Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "widgets-tests", Guid.NewGuid().ToString())).FullName;
 
-        public static WidgetApp Start(string dataPath = null)
+        public static WidgetApp Start(string dataPath = null, string apiUrl = null)
         {
             Environment.SetEnvironmentVariable("WIDGETS_DATA_PATH", dataPath ?? NewFolder());
             foreach (var setting in new[] { "WIDGETS_API_URL", "WIDGETS_SETTINGS_API_URL", "WIDGETS_AZURE_URL" })
             {
-                Environment.SetEnvironmentVariable(setting, "http://127.0.0.1:9");
+                Environment.SetEnvironmentVariable(setting, apiUrl ?? ApiUrl.Value);
             }
             var app = new WidgetApp();
             app.Start();
