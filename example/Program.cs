@@ -1,7 +1,10 @@
 using System;
 using System.Linq;
 using System.Threading;
+using Unity;
+using WindowsWidgets.Standard.Common.Models.Extension.Interfaces;
 using WindowsWidgets.Standard.Core;
+using WindowsWidgets.Standard.Core.Models.Repository.Interfaces;
 using WindowsWidgets.Standard.Core.ViewModels.Pages.MainPages;
 
 // Does the host's part: starts the app, waits for what it loads in the background and prints what
@@ -18,6 +21,10 @@ for (var i = 0; i < 100 && featured.StoreFeaturedItems == null; i++)
 Thread.Sleep(500);
 
 Console.WriteLine("Pages: " + string.Join(", ", main.NavigationBrowserItems.Select(item => item.Tag)));
+var addOns = app.UnityContainer.Resolve<IAddOnRepository>();
+Console.WriteLine("Add-ons: " + string.Join(", ", addOns.AddOns.Select(addOn => addOn.UniqueId)));
+Console.WriteLine("Widgets: " + string.Join(", ", addOns.GetExtensionCatalogs<IWidgetExtensionCatalog>().Select(catalog => catalog.DisplayName)));
+Console.WriteLine("Skins: " + string.Join(", ", addOns.GetExtensionCatalogs<ISkinExtensionCatalog>().Select(catalog => catalog.DisplayName)));
 Console.WriteLine("Featured: " + string.Join(", ", featured.StoreFeaturedItems?.Select(item => item.Name) ?? new string[0]));
 Console.WriteLine($"Heroes: {featured.HeroArtLarge?.Name}, {featured.HeroArtSmallA?.Name}, {featured.HeroArtSmallB?.Name}");
 Console.WriteLine($"Important update: {main.ImportantUpdate}, mandatory update: {main.MandatoryUpdate}");

@@ -1,6 +1,9 @@
 using Unity;
 using WindowsWidgets.Standard.Common.Models.Services.Interfaces;
+using WindowsWidgets.Standard.Core.Models.Extension;
+using WindowsWidgets.Standard.Core.Models.Extension.Interfaces;
 using WindowsWidgets.Standard.Core.Models.Repository.Core;
+using WindowsWidgets.Standard.Core.Models.Repository.Interfaces;
 using WindowsWidgets.Standard.Core.Models.Services;
 using WindowsWidgets.Standard.Core.ViewModels.Controls.Entities.Dialog;
 using WindowsWidgets.Standard.Core.ViewModels.Pages.MainPages;
@@ -31,6 +34,8 @@ namespace WindowsWidgets.Standard.Core
             UnityContainer.RegisterSingleton<IDialogService, DialogService>();
             UnityContainer.RegisterInstance<ITimerService>(timerService);
             UnityContainer.RegisterSingleton<IDataRepository, DataRepository>();
+            UnityContainer.RegisterSingleton<IAddOnRepository, AddOnRepository>();
+            UnityContainer.RegisterSingleton<IAppAddOnManager, AppAddOnManager>();
             UnityContainer.RegisterSingleton<IApplicationService, ApplicationService>();
             UnityContainer.RegisterSingleton<IStoreService, StoreService>();
             UnityContainer.RegisterSingleton<FullDialogViewModel>();
@@ -41,11 +46,12 @@ namespace WindowsWidgets.Standard.Core
         public MainViewModel MainViewModel { get; private set; }
 
         /// <summary>
-        /// Builds the shell, which opens every dialog, then starts the timer.
+        /// Builds the shell, which opens every dialog, loads the add-ons, then starts the timer.
         /// </summary>
         public void Start()
         {
             MainViewModel = UnityContainer.Resolve<MainViewModel>();
+            UnityContainer.Resolve<IAppAddOnManager>().InitializeAndEquipAddOnsAsync(null);
             timerService.Start();
         }
     }

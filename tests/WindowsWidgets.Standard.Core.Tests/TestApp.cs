@@ -46,9 +46,21 @@ namespace WindowsWidgets.Standard.Core.Tests
 
         public static string NewFolder() => Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "widgets-tests", Guid.NewGuid().ToString())).FullName;
 
+        /// <summary>
+        /// Installs the sample add-on as the package SampleAddOn in the data path's add-ons folder.
+        /// </summary>
+        public static string Install(string dataPath)
+        {
+            var package = Directory.CreateDirectory(Path.Combine(dataPath, "AddOns", "SampleAddOn")).FullName;
+            File.Copy(Path.Combine(AppContext.BaseDirectory, "SampleAddOn.dll"), Path.Combine(package, "SampleAddOn.dll"));
+            return package;
+        }
+
         public static WidgetApp Start(string dataPath = null, string apiUrl = null)
         {
-            Environment.SetEnvironmentVariable("WIDGETS_DATA_PATH", dataPath ?? NewFolder());
+            dataPath = dataPath ?? NewFolder();
+            Environment.SetEnvironmentVariable("WIDGETS_DATA_PATH", dataPath);
+            Environment.SetEnvironmentVariable("WIDGETS_ADDONS_PATH", Path.Combine(dataPath, "AddOns"));
             foreach (var setting in new[] { "WIDGETS_API_URL", "WIDGETS_SETTINGS_API_URL", "WIDGETS_AZURE_URL" })
             {
                 Environment.SetEnvironmentVariable(setting, apiUrl ?? ApiUrl.Value);
