@@ -4,6 +4,8 @@ using System.Threading;
 using Unity;
 using WindowsWidgets.Standard.Common.Models.Extension.Interfaces;
 using WindowsWidgets.Standard.Core;
+using WindowsWidgets.Standard.Core.Models.Extension;
+using WindowsWidgets.Standard.Core.Models.Extension.Interfaces;
 using WindowsWidgets.Standard.Core.Models.Repository.Interfaces;
 using WindowsWidgets.Standard.Core.ViewModels.Pages.MainPages;
 
@@ -25,6 +27,8 @@ var addOns = app.UnityContainer.Resolve<IAddOnRepository>();
 Console.WriteLine("Add-ons: " + string.Join(", ", addOns.AddOns.Select(addOn => addOn.UniqueId)));
 Console.WriteLine("Widgets: " + string.Join(", ", addOns.GetExtensionCatalogs<IWidgetExtensionCatalog>().Select(catalog => catalog.DisplayName)));
 Console.WriteLine("Skins: " + string.Join(", ", addOns.GetExtensionCatalogs<ISkinExtensionCatalog>().Select(catalog => catalog.DisplayName)));
+var windows = ((ExtensionController)app.UnityContainer.Resolve<IExtensionController>()).Windows.Values;
+Console.WriteLine("Saved widgets back: " + string.Join(", ", windows.Select(window => window.Widget.DisplayName + " in " + window.Skin.DisplayName)));
 Console.WriteLine("Featured: " + string.Join(", ", featured.StoreFeaturedItems?.Select(item => item.Name) ?? new string[0]));
 Console.WriteLine($"Heroes: {featured.HeroArtLarge?.Name}, {featured.HeroArtSmallA?.Name}, {featured.HeroArtSmallB?.Name}");
 Console.WriteLine($"Important update: {main.ImportantUpdate}, mandatory update: {main.MandatoryUpdate}");

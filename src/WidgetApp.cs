@@ -1,5 +1,6 @@
 using Unity;
 using WindowsWidgets.Standard.Common.Models.Services.Interfaces;
+using WindowsWidgets.Standard.Core.Models.Core.Interfaces;
 using WindowsWidgets.Standard.Core.Models.Extension;
 using WindowsWidgets.Standard.Core.Models.Extension.Interfaces;
 using WindowsWidgets.Standard.Core.Models.Repository.Core;
@@ -36,6 +37,10 @@ namespace WindowsWidgets.Standard.Core
             UnityContainer.RegisterSingleton<IDataRepository, DataRepository>();
             UnityContainer.RegisterSingleton<IAddOnRepository, AddOnRepository>();
             UnityContainer.RegisterSingleton<IAppAddOnManager, AppAddOnManager>();
+            UnityContainer.RegisterSingleton<IExtensionController, ExtensionController>();
+            UnityContainer.RegisterSingleton<IExtensionRepository, ExtensionRepository>();
+            UnityContainer.RegisterSingleton<ISaveRepository, SaveRepository>();
+            UnityContainer.RegisterSingleton<ISaveService, SaveService>();
             UnityContainer.RegisterSingleton<IApplicationService, ApplicationService>();
             UnityContainer.RegisterSingleton<IStoreService, StoreService>();
             UnityContainer.RegisterSingleton<FullDialogViewModel>();
@@ -46,12 +51,15 @@ namespace WindowsWidgets.Standard.Core
         public MainViewModel MainViewModel { get; private set; }
 
         /// <summary>
-        /// Builds the shell, which opens every dialog, loads the add-ons, then starts the timer.
+        /// Builds the shell, which opens every dialog, loads the add-ons and then the saved
+        /// widgets, and starts the timer.
         /// </summary>
         public void Start()
         {
             MainViewModel = UnityContainer.Resolve<MainViewModel>();
-            UnityContainer.Resolve<IAppAddOnManager>().InitializeAndEquipAddOnsAsync(null);
+            var addOnManager = UnityContainer.Resolve<IAppAddOnManager>();
+            addOnManager.OnAddOnLoadComplete += () => UnityContainer.Resolve<ISaveService>().ExecuteLoad();
+            addOnManager.InitializeAndEquipAddOnsAsync(null);
             timerService.Start();
         }
     }

@@ -1,23 +1,17 @@
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
-using WindowsWidgets.Standard.Common.Models.Extension.Interfaces;
-using WindowsWidgets.Standard.Core.ViewModels.Controls.Entities.MasterDetail;
-using WindowsWidgets.Standard.Core.ViewModels.Pages.MainPages;
 using Xunit;
 
 namespace WindowsWidgets.Standard.Core.Tests
 {
     public class AddOnTests
     {
-        static AddOnsViewModel Extensions(WidgetApp app) => (AddOnsViewModel)app.MainViewModel.NavigationBrowserItems[2].ViewModel;
-
         /// <summary>
         /// The display names listed on the Home and Skins pages.
         /// </summary>
         static (string, string) Toolboxes(WidgetApp app)
-            => (string.Join(",", ((EntityToolboxViewModel<WidgetDetailViewModel, IWidgetExtensionCatalog>)app.MainViewModel.NavigationBrowserItems[0].ViewModel).Catalogs.Select(c => c.DisplayName)),
-                string.Join(",", ((EntityToolboxViewModel<SkinDetailViewModel, ISkinExtensionCatalog>)app.MainViewModel.NavigationBrowserItems[1].ViewModel).Catalogs.Select(c => c.DisplayName)));
+            => (string.Join(",", app.Home().Catalogs.Select(c => c.DisplayName)), string.Join(",", app.Skins().Catalogs.Select(c => c.DisplayName)));
 
         [Fact]
         public void TheInstalledSampleIsListedWithItsCatalogs()
@@ -26,7 +20,7 @@ namespace WindowsWidgets.Standard.Core.Tests
             TestApp.Install(dataPath);
             var app = TestApp.Start(dataPath);
 
-            var addOn = Assert.Single(Extensions(app).AddOns);
+            var addOn = Assert.Single(app.Extensions().AddOns);
             Assert.Equal(("SampleAddOn", true, true), (addOn.UniqueId, addOn.Loaded, addOn.Enabled));
             Assert.Equal(("Sample Clock", "Sample Dark"), Toolboxes(app));
         }
@@ -38,9 +32,9 @@ namespace WindowsWidgets.Standard.Core.Tests
             var package = TestApp.Install(dataPath);
             var app = TestApp.Start(dataPath);
 
-            Extensions(app).CmdUninstallAddOn.Execute(Extensions(app).AddOns[0]);
+            app.Extensions().CmdUninstallAddOn.Execute(app.Extensions().AddOns[0]);
 
-            await TestApp.Until(() => Extensions(app).AddOns.Count == 0);
+            await TestApp.Until(() => app.Extensions().AddOns.Count == 0);
             Assert.False(Directory.Exists(package));
             Assert.Equal(("", ""), Toolboxes(app));
         }
@@ -52,7 +46,7 @@ namespace WindowsWidgets.Standard.Core.Tests
             File.WriteAllText(Path.Combine(Directory.CreateDirectory(Path.Combine(dataPath, "AddOns", "Empty")).FullName, "readme.txt"), "");
             var app = TestApp.Start(dataPath);
 
-            Assert.Empty(Assert.Single(Extensions(app).AddOns).Extensions);
+            Assert.Empty(Assert.Single(app.Extensions().AddOns).Extensions);
             Assert.Equal(("", ""), Toolboxes(app));
         }
     }

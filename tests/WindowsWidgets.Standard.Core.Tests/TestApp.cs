@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
@@ -6,6 +7,12 @@ using System.Text.Json;
 using System.Threading.Tasks;
 using Unity;
 using WidgetsApi;
+using WindowsWidgets.Standard.Common.Models.Extension.Interfaces;
+using WindowsWidgets.Standard.Core.Models.Extension;
+using WindowsWidgets.Standard.Core.Models.Extension.Interfaces;
+using WindowsWidgets.Standard.Core.ViewModels.Controls.Entities.MasterDetail;
+using WindowsWidgets.Standard.Repository.Main.Models.DAL.WindowsWidgets.Contexts.Interfaces;
+using WindowsWidgets.Standard.Repository.Main.Models.DAL.WindowsWidgets.Queries.Interfaces;
 using WindowsWidgets.Standard.Core.Models.Services;
 using WindowsWidgets.Standard.Core.ViewModels.Controls.Entities.Dialog;
 using WindowsWidgets.Standard.Core.ViewModels.Pages.MainPages;
@@ -71,6 +78,18 @@ namespace WindowsWidgets.Standard.Core.Tests
         }
 
         public static T Resolve<T>(this WidgetApp app) => app.UnityContainer.Resolve<T>();
+
+        public static EntityToolboxViewModel<WidgetDetailViewModel, IWidgetExtensionCatalog> Home(this WidgetApp app)
+            => (EntityToolboxViewModel<WidgetDetailViewModel, IWidgetExtensionCatalog>)app.MainViewModel.NavigationBrowserItems[0].ViewModel;
+
+        public static EntityToolboxViewModel<SkinDetailViewModel, ISkinExtensionCatalog> Skins(this WidgetApp app)
+            => (EntityToolboxViewModel<SkinDetailViewModel, ISkinExtensionCatalog>)app.MainViewModel.NavigationBrowserItems[1].ViewModel;
+
+        public static AddOnsViewModel Extensions(this WidgetApp app) => (AddOnsViewModel)app.MainViewModel.NavigationBrowserItems[2].ViewModel;
+
+        public static Dictionary<Guid, ExtensionController.WidgetWindow> Windows(this WidgetApp app) => ((ExtensionController)app.Resolve<IExtensionController>()).Windows;
+
+        public static IExtensionInstanceQuery Saved(this WidgetApp app) => app.Resolve<IWidgetRepository>().GetQuery<IExtensionInstanceQuery>();
 
         public static FullDialogViewModel Dialog(this WidgetApp app) => app.MainViewModel.FullDialogViewModel;
 

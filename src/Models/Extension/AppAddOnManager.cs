@@ -1,9 +1,11 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Threading.Tasks;
 using Unity;
 using Windows.ApplicationModel.AppExtensions;
 using Windows.UI.Xaml.Media.Imaging;
+using WindowsWidgets.Standard.Common.Models.Extension.Interfaces;
 using WindowsWidgets.Standard.Common.Models.Services.Interfaces;
 using WindowsWidgets.Standard.Core.Models.Extension.Interfaces;
 using WindowsWidgets.Standard.Core.Models.Repository.Interfaces;
@@ -31,6 +33,8 @@ namespace WindowsWidgets.Standard.Core.Models.Extension
 
         private IAddOnRepository AddOnRepository => UnityContainer.Resolve<IAddOnRepository>();
 
+        private IExtensionRepository ExtensionRepository => UnityContainer.Resolve<IExtensionRepository>();
+
         public string ShadowCopyPath { get; set; }
 
         public event Action OnAddOnLoadComplete;
@@ -57,7 +61,8 @@ namespace WindowsWidgets.Standard.Core.Models.Extension
         }
 
         /// <summary>
-        /// Removes the package, then the add-on; false when the package was not removed.
+        /// Removes the package, then the add-on and its widgets; false when the package was not
+        /// removed.
         /// </summary>
         public async Task<bool> RemoveAddOn(IAddOn addOn)
         {
@@ -66,6 +71,10 @@ namespace WindowsWidgets.Standard.Core.Models.Extension
                 return false;
             }
             AddOnRepository.Delete(addOn.UniqueId);
+            foreach (var widget in addOn.Extensions.OfType<IWidgetExtensionCatalog>())
+            {
+                ExtensionRepository.DeleteInstance(widget.Id.ToString());
+            }
             return true;
         }
     }
