@@ -29,7 +29,7 @@ namespace WindowsWidgets.Standard.Core.Tests
         public async Task LoadErrorDialogDeletesTheFailingSavedWidgetsOnlyWithDeleteChecked()
         {
             var app = TestApp.Start();
-            var query = app.Resolve<IWidgetRepository>().GetQuery<IExtensionInstanceQuery>();
+            var query = app.Saved();
             List<ValidatedOutput> Outputs() => new[] { "failing", "valid" }.Select(id =>
             {
                 var instance = new ExtensionInstance(app.UnityContainer) { Id = id };

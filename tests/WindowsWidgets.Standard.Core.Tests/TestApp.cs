@@ -8,14 +8,15 @@ using System.Threading.Tasks;
 using Unity;
 using WidgetsApi;
 using WindowsWidgets.Standard.Common.Models.Extension.Interfaces;
+using WindowsWidgets.Standard.Common.Models.Services.Interfaces;
 using WindowsWidgets.Standard.Core.Models.Extension;
 using WindowsWidgets.Standard.Core.Models.Extension.Interfaces;
-using WindowsWidgets.Standard.Core.ViewModels.Controls.Entities.MasterDetail;
-using WindowsWidgets.Standard.Repository.Main.Models.DAL.WindowsWidgets.Contexts.Interfaces;
-using WindowsWidgets.Standard.Repository.Main.Models.DAL.WindowsWidgets.Queries.Interfaces;
 using WindowsWidgets.Standard.Core.Models.Services;
 using WindowsWidgets.Standard.Core.ViewModels.Controls.Entities.Dialog;
+using WindowsWidgets.Standard.Core.ViewModels.Controls.Entities.MasterDetail;
 using WindowsWidgets.Standard.Core.ViewModels.Pages.MainPages;
+using WindowsWidgets.Standard.Repository.Main.Models.DAL.WindowsWidgets.Contexts.Interfaces;
+using WindowsWidgets.Standard.Repository.Main.Models.DAL.WindowsWidgets.Queries.Interfaces;
 using Xunit;
 
 namespace WindowsWidgets.Standard.Core.Tests
@@ -95,7 +96,7 @@ namespace WindowsWidgets.Standard.Core.Tests
 
         public static SettingsViewModel Settings(this WidgetApp app) => (SettingsViewModel)app.MainViewModel.SettingsBrowserItem.ViewModel;
 
-        public static string ShellRequest(this WidgetApp app) => ((ApplicationService)app.Resolve<Common.Models.Services.Interfaces.IApplicationService>()).LastRequest;
+        public static string ShellRequest(this WidgetApp app) => ((ApplicationService)app.Resolve<IApplicationService>()).LastRequest;
 
         /// <summary>
         /// Waits for what the app finishes in the background.
