@@ -57,7 +57,7 @@ namespace WindowsWidgets.Standard.Core.Models.Repository.Core
         /// </summary>
         public void DeleteInstance(string catalogId)
         {
-            foreach (var running in Running(catalogId))
+            foreach (var running in OfCatalog(runningInstances, catalogId))
             {
                 ExtensionController.ExitWidget(WindowId(running));
                 ExtensionInstanceQuery.DeleteInstance(running.ExtensionInstance.Id);
@@ -70,7 +70,7 @@ namespace WindowsWidgets.Standard.Core.Models.Repository.Core
         /// </summary>
         public void ReloadInstance(string catalogId)
         {
-            foreach (var unloaded in unloadedInstances.Where(output => output.ExtensionInstance.WidgetCatalogId == catalogId).ToList())
+            foreach (var unloaded in OfCatalog(unloadedInstances, catalogId))
             {
                 unloadedInstances.Remove(unloaded);
                 InsertInstance(unloaded, false);
@@ -82,7 +82,7 @@ namespace WindowsWidgets.Standard.Core.Models.Repository.Core
         /// </summary>
         public void UnloadInstance(string catalogId)
         {
-            foreach (var running in Running(catalogId))
+            foreach (var running in OfCatalog(runningInstances, catalogId))
             {
                 ExtensionController.ExitWidget(WindowId(running));
                 runningInstances.Remove(running);
@@ -155,7 +155,12 @@ namespace WindowsWidgets.Standard.Core.Models.Repository.Core
             }
         }
 
-        private List<ValidatedOutput> Running(string catalogId) => runningInstances.Where(output => output.ExtensionInstance.WidgetCatalogId == catalogId).ToList();
+        /// <summary>
+        /// A copy of the instances of one widget catalog, so that the list can change while it is
+        /// walked.
+        /// </summary>
+        private static List<ValidatedOutput> OfCatalog(List<ValidatedOutput> outputs, string catalogId)
+            => outputs.Where(output => output.ExtensionInstance.WidgetCatalogId == catalogId).ToList();
 
         private static Guid WindowId(ValidatedOutput output) => Guid.Parse(output.ExtensionInstance.Id);
     }
