@@ -26,7 +26,7 @@ namespace WindowsWidgets.Standard.Core.Tests
         }
 
         [Fact]
-        public async Task LoadErrorDialogDeletesTheFailingSavedWidgetsOnlyWithDeleteChecked()
+        public async Task LoadErrorDialogDeletesTheFailingSavedWidgetsOnDeleteAndDisablesThemOnIgnore()
         {
             var app = TestApp.Start();
             var query = app.Saved();
@@ -38,14 +38,16 @@ namespace WindowsWidgets.Standard.Core.Tests
             }).ToList();
             var doNothing = new WidgetLoadErrorDialogViewModel(app.UnityContainer) { ValidatedOutputs = Outputs() };
             var delete = new WidgetLoadErrorDialogViewModel(app.UnityContainer) { ValidatedOutputs = Outputs(), CheckedDelete = true, CheckedDoNothing = false };
+            var ignore = new WidgetLoadErrorDialogViewModel(app.UnityContainer) { ValidatedOutputs = Outputs(), CheckedIgnore = true, CheckedDoNothing = false };
 
-            foreach (var dialog in new[] { doNothing, delete })
+            foreach (var dialog in new[] { doNothing, delete, ignore })
             {
                 _ = app.Resolve<IDialogService>().ShowCustomDialogAsync("WidgetLoadErrorDialogUserControl", dialog);
                 await TestApp.Until(() => app.Dialog().ControlViewModel == dialog);
                 app.Dialog().CmdClickedConfirm.Execute(null);
                 Assert.Equal(dialog == doNothing ? new[] { "failing", "valid" } : new[] { "valid" }, query.GetInstances(true).Select(i => i.Id).OrderBy(i => i));
             }
+            Assert.Equal("failing", Assert.Single(query.GetInstances(false)).Id);
         }
 
         [Fact]

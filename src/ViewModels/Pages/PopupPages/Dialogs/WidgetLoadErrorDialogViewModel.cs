@@ -101,10 +101,11 @@ namespace WindowsWidgets.Standard.Core.ViewModels.Pages.PopupPages.Dialogs
             }
             else if (CheckedIgnore)
             {
+                // Ignored widgets stay saved, but disabled, so the next start does not load them.
                 foreach (ValidatedOutput valid in ValidatedOutputs.Where(p => p.IsError))
                 {
                     WidgetRepository.GetQuery<IExtensionInstanceQuery>()
-                        .DeleteInstance(((EntityBase)valid.ExtensionInstance).Id);
+                        .SaveInstance(valid.ExtensionInstance, false);
                 }
             }
         }
