@@ -30,6 +30,7 @@ namespace WindowsWidgets.Standard.Core.ViewModels.Pages.MainPages
         /// </summary>
         private IAppAddOnManager AppAddOnManager => UnityContainer.Resolve<IAppAddOnManager>();
         private IAddOnRepository AddOnRepository => UnityContainer.Resolve<IAddOnRepository>();
+        private IErrorLogService ErrorLogService => UnityContainer.Resolve<IErrorLogService>();
 
         /// <summary>
         /// Uninstall add-on command.
@@ -59,9 +60,8 @@ namespace WindowsWidgets.Standard.Core.ViewModels.Pages.MainPages
         #endregion
 
         /// <summary>
-        /// Bound to CmdUninstallAddOn with the add-on as the command parameter. Any exception from
-        /// RemoveAddOn is swallowed with no log entry, so a failed removal leaves the add-on listed
-        /// with no message to the user.
+        /// Bound to CmdUninstallAddOn with the add-on as the command parameter. An exception from
+        /// RemoveAddOn is written to the error log, and the add-on stays listed.
         /// </summary>
         public async void UninstallAddOn(IAddOn addOn)
         {
@@ -69,8 +69,9 @@ namespace WindowsWidgets.Standard.Core.ViewModels.Pages.MainPages
             {
                 await AppAddOnManager.RemoveAddOn(addOn);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                ErrorLogService.LogException(nameof(AddOnsViewModel), nameof(UninstallAddOn), ex, false);
             }
         }
     }

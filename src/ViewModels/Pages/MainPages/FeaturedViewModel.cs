@@ -55,6 +55,11 @@ namespace WindowsWidgets.Standard.Core.ViewModels.Pages.MainPages
         /// </summary>
         private ITimerService MainTimerService => UnityContainer.Resolve<ITimerService>();
 
+        /// <summary>
+        /// Dependency property to return the error log service.
+        /// </summary>
+        private IErrorLogService ErrorLogService => UnityContainer.Resolve<IErrorLogService>();
+
         #region Public properties
 
         /// <summary>
@@ -113,8 +118,8 @@ namespace WindowsWidgets.Standard.Core.ViewModels.Pages.MainPages
             try
             {
                 // async void means the constructor does not wait; the properties stay null until
-                // this finishes, and any failure is swallowed by the empty catch, leaving earlier
-                // values in place.
+                // this finishes, and a failure is written to the error log, leaving earlier values
+                // in place.
                 var getStoreFeaturedItems = await DataRepository.GetData<WidgetStoreFeatured>();
 
                 // The date window is half-open: an entry counts from StartDate inclusive up to
@@ -135,9 +140,9 @@ namespace WindowsWidgets.Standard.Core.ViewModels.Pages.MainPages
                 // true.
                 NoItems = StoreFeaturedItems.Count == 0 && HeroArtLarge == null;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-
+                ErrorLogService.LogException(nameof(FeaturedViewModel), nameof(LoadStoreFeatured), ex, false);
             }
         }
 
