@@ -44,12 +44,21 @@ namespace WidgetsApi
                 {
                     return;
                 }
-                var (status, body) = Answer(context.Request.Url.AbsolutePath);
-                var bytes = Encoding.UTF8.GetBytes(body);
-                context.Response.StatusCode = status;
-                context.Response.ContentType = "application/json";
-                await context.Response.OutputStream.WriteAsync(bytes);
-                context.Response.Close();
+                try
+                {
+                    var (status, body) = Answer(context.Request.Url.AbsolutePath);
+                    var bytes = Encoding.UTF8.GetBytes(body);
+                    context.Response.StatusCode = status;
+                    context.Response.ContentType = "application/json";
+                    await context.Response.OutputStream.WriteAsync(bytes);
+                    context.Response.Close();
+                }
+                catch (Exception)
+                {
+                    // One request that fails, such as a data file that does not parse, is dropped;
+                    // the server goes on with the next.
+                    context.Response.Abort();
+                }
             }
         }
 

@@ -80,8 +80,8 @@ namespace WindowsWidgets.Standard.Core.Tests
             Assert.Equal("open https://twitter.com/WidgetLauncher", app.ShellRequest());
 
             app.Settings().CmdAbout.Execute(null);
-            await TestApp.Until(() => app.Dialog().DialogUserControl == "ChangeLogDialogUserControl");
-            Assert.Equal(version, ((ChangeLogDialogViewModel)app.Dialog().ControlViewModel).Version);
+            await TestApp.Until(() => app.Dialog().ControlViewModel is ChangeLogDialogViewModel);
+            Assert.Equal(("ChangeLogDialogUserControl", version), (app.Dialog().DialogUserControl, ((ChangeLogDialogViewModel)app.Dialog().ControlViewModel).Version));
         }
 
         [Fact]

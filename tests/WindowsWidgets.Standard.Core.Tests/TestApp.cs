@@ -47,9 +47,16 @@ namespace WindowsWidgets.Standard.Core.Tests
         /// </summary>
         public static void Serve(object settings, object featured = null)
         {
+            // Each file is written beside and moved into place, so a request still running from
+            // the last start never reads it half written.
+            void Write(string file, object value)
+            {
+                File.WriteAllText(file + ".new", JsonSerializer.Serialize(value));
+                File.Move(file + ".new", file, true);
+            }
             Directory.CreateDirectory(Path.Combine(ApiData, "tables"));
-            File.WriteAllText(Path.Combine(ApiData, "settings.json"), JsonSerializer.Serialize(settings));
-            File.WriteAllText(Path.Combine(ApiData, "tables", "WidgetStoreFeatured.json"), JsonSerializer.Serialize(featured ?? new object[0]));
+            Write(Path.Combine(ApiData, "settings.json"), settings);
+            Write(Path.Combine(ApiData, "tables", "WidgetStoreFeatured.json"), featured ?? new object[0]);
         }
 
         public static string NewFolder() => Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "widgets-tests", Guid.NewGuid().ToString())).FullName;

@@ -43,7 +43,8 @@ namespace WindowsWidgets.Standard.Core.Tests
             var app = TestApp.Start();
             var featured = (FeaturedViewModel)app.MainViewModel.NavigationBrowserItems[3].ViewModel;
 
-            await TestApp.Until(() => featured.StoreFeaturedItems != null);
+            // The load sets HeroArtSmallB last but one, and NoItems, still false, last.
+            await TestApp.Until(() => featured.HeroArtSmallB != null);
             Assert.Equal(new[] { "fallback" }, featured.StoreFeaturedItems.Select(item => item.Name));
             Assert.Equal(("large", "small a", "small b", false), (featured.HeroArtLarge.Name, featured.HeroArtSmallA.Name, featured.HeroArtSmallB.Name, featured.NoItems));
 
