@@ -22,7 +22,7 @@ namespace WindowsWidgets.Standard.Core.ViewModels.Pages.PopupPages.Dialogs
     /// </summary>
     public class ChangeLogDialogViewModel : ViewModelBase, IFullDialogControlViewModel
     {
-        #region Union type backing fields
+        #region Backing fields
 
         private bool showProPromo;
         private bool showStocksPromo;

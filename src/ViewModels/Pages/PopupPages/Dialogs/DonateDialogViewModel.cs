@@ -17,7 +17,7 @@ namespace WindowsWidgets.Standard.Core.ViewModels.Pages.PopupPages.Dialogs
     /// </summary>
     public class DonateDialogViewModel : ViewModelBase, IFullDialogControlViewModel
     {
-        #region Union type backing properties
+        #region Backing fields
 
         private ObservableCollection<DonateButton> donateButtons = new ObservableCollection<DonateButton>();
         private ObservableCollection<DonateButton> donateSubButtons = new ObservableCollection<DonateButton>();

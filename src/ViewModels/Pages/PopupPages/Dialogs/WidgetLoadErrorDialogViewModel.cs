@@ -14,7 +14,7 @@ namespace WindowsWidgets.Standard.Core.ViewModels.Pages.PopupPages.Dialogs
     /// </summary>
     public class WidgetLoadErrorDialogViewModel : WidgetErrorDialogBaseViewModel, IDialogConfirm, IDialogRejectOrClose
     {
-        #region Union type backing fields
+        #region Backing fields
 
         private bool checkedDelete;
         private bool checkedIgnore;
