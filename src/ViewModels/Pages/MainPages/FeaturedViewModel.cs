@@ -129,12 +129,10 @@ namespace WindowsWidgets.Standard.Core.ViewModels.Pages.MainPages
                 StoreFeaturedItems = new ObservableCollection<WidgetStoreFeatured>(getStoreFeaturedItems.Where(p => p.FeatureType == FeatureType.Fallback && (p.StartDate <= DateTime.UtcNow && p.EndDate > DateTime.UtcNow)));
 
                 HeroArtLarge = getStoreFeaturedItems.Where(p => p.FeatureType == FeatureType.HeroLarge && (p.StartDate <= DateTime.UtcNow && p.EndDate > DateTime.UtcNow)).FirstOrDefault();
-                // Take(1) before FirstOrDefault changes nothing; this is simply the first active
-                // small hero, or null.
-                HeroArtSmallA = getStoreFeaturedItems.Where(p => p.FeatureType == FeatureType.HeroSmall && (p.StartDate <= DateTime.UtcNow && p.EndDate > DateTime.UtcNow)).Take(1).FirstOrDefault();
+                HeroArtSmallA = getStoreFeaturedItems.Where(p => p.FeatureType == FeatureType.HeroSmall && (p.StartDate <= DateTime.UtcNow && p.EndDate > DateTime.UtcNow)).FirstOrDefault();
                 // Skip(1) picks the second active small hero in repository order, so HeroArtSmallB
                 // stays null when fewer than two are active and never repeats HeroArtSmallA.
-                HeroArtSmallB = getStoreFeaturedItems.Where(p => p.FeatureType == FeatureType.HeroSmall && (p.StartDate <= DateTime.UtcNow && p.EndDate > DateTime.UtcNow)).Skip(1).Take(1).FirstOrDefault();
+                HeroArtSmallB = getStoreFeaturedItems.Where(p => p.FeatureType == FeatureType.HeroSmall && (p.StartDate <= DateTime.UtcNow && p.EndDate > DateTime.UtcNow)).Skip(1).FirstOrDefault();
 
                 // Small heroes are not considered: with only small heroes active, NoItems is still
                 // true.
