@@ -187,7 +187,7 @@ namespace WindowsWidgets.Standard.Core.ViewModels.Pages.PopupPages.Dialogs
                 // If LaunchUrl throws, the flags and the setting are left unchanged and the promo
                 // stays offered. Otherwise both promos are hidden and the setting is stored as
                 // "true", so neither request is sent again.
-                ApplicationService.LaunchUrl((type == "pro" ? proPromoUrl : stocksPromoUrl));
+                ApplicationService.LaunchUrl(type == "pro" ? proPromoUrl : stocksPromoUrl);
                 ShowProPromo = false;
                 ShowStocksPromo = false;
                 KeyValueSettingQuery.UpdateSetting("RedeemedPromoCode", "true");

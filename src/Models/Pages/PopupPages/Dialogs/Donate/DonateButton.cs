@@ -86,11 +86,7 @@ namespace WindowsWidgets.Standard.Core.Models.Pages.PopupPages.Dialogs.Donate
         /// For example a monthly product priced 2.99 reads "Donate Monthly 2.99"; a one-time one
         /// reads "Donate 2.99".
         /// </summary>
-        public String DisplayText => $"Donate" +
-
-            $"{(IsMonthlySubscription ? $" Monthly" :"")}" +
-
-            $" {DisplayPrice}";
+        public String DisplayText => $"Donate{(IsMonthlySubscription ? " Monthly" : "")} {DisplayPrice}";
 
         #endregion
 
